@@ -69,9 +69,9 @@ public class Drill : MonoBehaviour
         {
             m_inCollision = true;
         }
-        // Only objects tagged Buster hurt the drill; each one is destroyed and returns one unit of
+        // Only objects tagged Baster hurt the drill; each one is destroyed and returns one unit of
         // shotInterval.
-        if (collider.gameObject.tag == "Buster")
+        if (collider.gameObject.tag == "Baster")
         {
             m_Player.GetComponent<PlayerAction>().shotInterval -= 1;
             Destroy(collider.gameObject);

@@ -67,9 +67,10 @@ public class bastershot : MonoBehaviour
 
     IEnumerator Dest()
     {
-        // Destroying the shot on this timer skips the shotInterval decrement done at the screen
-        // edge.
+        // Like the screen edge, the timer gives back one unit of shotInterval before the shot is
+        // destroyed.
         yield return new WaitForSeconds(4.0f);
+        player.GetComponent<PlayerAction>().shotInterval--;
         Destroy(this.gameObject);
     }
 

@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -16,7 +17,7 @@ public abstract class EngineTest
     /// <summary>Loads a scene, as from the title, with the State object kept from before.</summary>
     protected static void Load(string scene)
     {
-        if (GameObject.FindGameObjectWithTag("State") == null) Scenes.State();
+        if (scene != "Title" && GameObject.FindGameObjectWithTag("State") == null) Scenes.State();
         SceneManager.LoadScene(scene);
         Engine.Step(2);
     }
@@ -32,5 +33,11 @@ public abstract class EngineTest
     protected static T Find<T>(string name)
     {
         return GameObject.Find(name).GetComponent<T>();
+    }
+
+    /// <summary>Reads a private field, as the inspector shows it.</summary>
+    protected static T Get<T>(object target, string field)
+    {
+        return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
     }
 }
