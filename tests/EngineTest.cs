@@ -35,6 +35,22 @@ public abstract class EngineTest
         return GameObject.Find(name).GetComponent<T>();
     }
 
+    protected static GameObject Player
+    {
+        get { return GameObject.FindGameObjectWithTag("Player"); }
+    }
+
+    protected static CharacterState State
+    {
+        get { return GameObject.FindGameObjectWithTag("State").GetComponent<CharacterState>(); }
+    }
+
+    /// <summary>A copy of the player's shot prefab, as PlayerAction makes it.</summary>
+    protected static GameObject Shot(float x = 1)
+    {
+        return Object.Instantiate(Get<GameObject>(Player.GetComponent<PlayerAction>(), "baster"), new Vector3(x, 0), Quaternion.identity);
+    }
+
     /// <summary>Reads a private field, as the inspector shows it.</summary>
     protected static T Get<T>(object target, string field)
     {
