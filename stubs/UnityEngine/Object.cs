@@ -51,7 +51,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float seconds)
         {
-            if (obj) Engine.timedDestroys.Add((obj, seconds));
+            if (obj) Engine.timedDestroys.Add((obj, Engine.clock + seconds));
         }
 
         public static void DontDestroyOnLoad(Object obj)
