@@ -17,7 +17,11 @@ public abstract class EngineTest
     /// <summary>Loads a scene, as from the title, with the State object kept from before.</summary>
     protected static void Load(string scene)
     {
-        if (scene != "Title" && GameObject.FindGameObjectWithTag("State") == null) Scenes.State();
+        if (scene != "Title" && GameObject.FindGameObjectWithTag("State") == null)
+        {
+            Scenes.State();
+            Engine.Step();
+        }
         SceneManager.LoadScene(scene);
         Engine.Step(2);
     }

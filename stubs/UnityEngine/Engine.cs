@@ -84,6 +84,7 @@ namespace UnityEngine
         {
             for (int i = 0; i < frames; i++)
             {
+                EndOfFrame();
                 clock += Time.deltaTime;
                 var waiting = routines.FindAll(r => !r.done);
                 var behaviours = new List<MonoBehaviour>();
@@ -122,16 +123,23 @@ namespace UnityEngine
                     timedDestroys.Remove(timed);
                     Object.Destroy(timed.target);
                 }
-                foreach (var target in pendingDestroys.ToArray()) Remove(target);
-                pendingDestroys.Clear();
+                EndOfFrame();
                 Input.down.Clear();
                 Input.up.Clear();
-                if (SceneManager.pending != null)
-                {
-                    foreach (var gameObject in objects.FindAll(o => o.transform.parent == null && !o.keptOnLoad)) Remove(gameObject);
-                    SceneManager.Load();
-                }
             }
+        }
+
+        /// <summary>
+        /// Removes what was destroyed and loads a pending scene; a frame starts with it too, since
+        /// what the host did between frames belongs to the frame before.
+        /// </summary>
+        static void EndOfFrame()
+        {
+            foreach (var target in pendingDestroys.ToArray()) Remove(target);
+            pendingDestroys.Clear();
+            if (SceneManager.pending == null) return;
+            foreach (var gameObject in objects.FindAll(o => o.transform.parent == null && !o.keptOnLoad)) Remove(gameObject);
+            SceneManager.Load();
         }
 
         internal static void Advance(Routine routine)
