@@ -7,7 +7,6 @@ namespace UnityEngine
 {
     public enum RigidbodyConstraints
     {
-        None = 0,
         FreezePositionX = 2
     }
 
