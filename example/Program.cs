@@ -14,7 +14,7 @@ public static class Program
         SceneManager.LoadScene("Title");
         Engine.Step(2);
         var title = GameObject.Find("Title");
-        Tap(KeyCode.Space);
+        Engine.Tap(KeyCode.Space);
         Console.WriteLine($"Title: a key skips the intro, Skip = {title.GetComponent<Animator>().GetBool("Skip")}");
         title.GetComponent<IntroSkip>().StageSelect = true;
         Engine.Step();
@@ -67,13 +67,5 @@ public static class Program
         Console.WriteLine($"Clear event: clear result shown = {canvas.GetComponent<Animator>().GetBool("Clear")}, clear jingle playing = {music.clearSound.isPlaying}");
         canvas.GetComponent<Result>().ExitGame();
         Console.WriteLine($"ExitGame: run ended = {Engine.quit}");
-    }
-
-    static void Tap(KeyCode key)
-    {
-        Engine.Press(key);
-        Engine.Step();
-        Engine.Release(key);
-        Engine.Step();
     }
 }

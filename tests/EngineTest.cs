@@ -26,14 +26,6 @@ public abstract class EngineTest
         Engine.Step(2);
     }
 
-    protected static void Tap(KeyCode key)
-    {
-        Engine.Press(key);
-        Engine.Step();
-        Engine.Release(key);
-        Engine.Step();
-    }
-
     protected static T Find<T>(string name)
     {
         return GameObject.Find(name).GetComponent<T>();

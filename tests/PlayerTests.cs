@@ -77,12 +77,12 @@ public class PlayerTests : EngineTest
         var action = Player.GetComponent<PlayerAction>();
         Engine.Press(KeyCode.LeftShift);
         Engine.Step();
-        Tap(KeyCode.Space);
+        Engine.Tap(KeyCode.Space);
         Assert.Equal(PlayerAction.JumpState.NoJump, Get<PlayerAction.JumpState>(action, "jumpState"));
         Engine.Release(KeyCode.LeftShift);
         Engine.Step();
         action.damegeInterval = true;
-        Tap(KeyCode.Space);
+        Engine.Tap(KeyCode.Space);
         Assert.Equal(PlayerAction.JumpState.NoJump, Get<PlayerAction.JumpState>(action, "jumpState"));
     }
 

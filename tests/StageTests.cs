@@ -10,12 +10,12 @@ public class StageTests : EngineTest
         Load("MetalmanStage");
         Scenes.Make("Pause").AddComponent<TimeStop>();
         Engine.Step(20);
-        Tap(KeyCode.T);
+        Engine.Tap(KeyCode.T);
         Assert.Equal(0, Time.timeScale);
         Engine.Press(KeyCode.F);
         Engine.Step(30);
         Assert.Null(GameObject.FindGameObjectWithTag("Baster"));
-        Tap(KeyCode.T);
+        Engine.Tap(KeyCode.T);
         Assert.Equal(1, Time.timeScale);
         Assert.NotNull(GameObject.FindGameObjectWithTag("Baster"));
     }

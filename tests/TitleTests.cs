@@ -10,10 +10,10 @@ public class TitleTests : EngineTest
         Load("Title");
         var title = GameObject.Find("Title");
         var anim = title.GetComponent<Animator>();
-        Tap(KeyCode.Space);
+        Engine.Tap(KeyCode.Space);
         Assert.True(anim.GetBool("Skip"));
         Assert.False(anim.GetBool("JumpGo"));
-        Tap(KeyCode.F);
+        Engine.Tap(KeyCode.F);
         Assert.True(anim.GetBool("JumpGo"));
         title.GetComponent<IntroSkip>().StageSelect = true;
         Engine.Step();
@@ -128,13 +128,13 @@ public class TitleTests : EngineTest
         sound.stageSound.Stop();
         Engine.Step();
         Assert.True(sound.stageSound.isPlaying);
-        Tap(KeyCode.RightArrow);
+        Engine.Tap(KeyCode.RightArrow);
         Assert.True(sound.moveSound.isPlaying && sound1.moveSound.isPlaying);
         Engine.Step(20);
         sound.anim.SetBool("Select", true);
         sound1.anim.SetBool("Select", true);
         sound.stageSound.Stop();
-        Tap(KeyCode.LeftArrow);
+        Engine.Tap(KeyCode.LeftArrow);
         Assert.False(sound.stageSound.isPlaying);
         Assert.False(sound.moveSound.isPlaying);
         Assert.True(sound1.moveSound.isPlaying);

@@ -66,6 +66,15 @@ namespace UnityEngine
             Input.up.Add(key);
         }
 
+        /// <summary>Presses a key for one frame, then releases it for one.</summary>
+        public static void Tap(KeyCode key)
+        {
+            Press(key);
+            Step();
+            Release(key);
+            Step();
+        }
+
         /// <summary>Sets a field by name, private ones included, as the inspector does.</summary>
         public static void Set(Object target, string field, object value)
         {
