@@ -26,16 +26,6 @@ public class EnemyTests : EngineTest
         return found;
     }
 
-    static void Hit(GameObject target, GameObject other)
-    {
-        target.SendMessage("OnCollisionEnter", new Collision(other));
-    }
-
-    static void Enter(GameObject target, GameObject other)
-    {
-        target.SendMessage("OnTriggerEnter", other.GetComponent<Collider>());
-    }
-
     [Fact]
     public void SpringerChargesNearThePlayerFreezesOnContactReflectsShotsAndTurnsAtReturnPoints()
     {

@@ -47,6 +47,18 @@ public abstract class EngineTest
         return Object.Instantiate(Get<GameObject>(Player.GetComponent<PlayerAction>(), "baster"), new Vector3(x, 0), Quaternion.identity);
     }
 
+    /// <summary>A contact as Unity's physics sends it.</summary>
+    protected static void Hit(GameObject target, GameObject other)
+    {
+        target.SendMessage("OnCollisionEnter", new Collision(other));
+    }
+
+    /// <summary>A trigger entry as Unity's physics sends it.</summary>
+    protected static void Enter(GameObject target, GameObject other)
+    {
+        target.SendMessage("OnTriggerEnter", other.GetComponent<Collider>());
+    }
+
     /// <summary>Reads a private field, as the inspector shows it.</summary>
     protected static T Get<T>(object target, string field)
     {

@@ -140,12 +140,12 @@ public class PlayerTests : EngineTest
         var action = Player.GetComponent<PlayerAction>();
         var anim = Player.GetComponent<Animator>();
         var boss = GameObject.Find("Metalman");
-        boss.SendMessage("OnCollisionEnter", new Collision(Player));
+        Hit(boss, Player);
         Assert.True(Player.GetComponent<ActionAudio>().damageSound.isPlaying);
         Assert.True(action.damegeInterval && action.ghostInterval && anim.GetBool("DamageLeft"));
         Assert.Equal(LayerMask.NameToLayer("PlayerDamage"), Player.layer);
         Assert.Equal(24, State.nomalhp);
-        boss.SendMessage("OnCollisionEnter", new Collision(Player));
+        Hit(boss, Player);
         Assert.Equal(24, State.nomalhp);
         anim.Play("PlayerNockBackLeft");
         Engine.Step();
@@ -192,7 +192,7 @@ public class PlayerTests : EngineTest
         var pit = Scenes.Make("Pit", 5, -10);
         pit.AddComponent<FallOut1>();
         Engine.Step();
-        pit.SendMessage("OnTriggerEnter", Player.GetComponent<Collider>());
+        Enter(pit, Player);
         Assert.Equal(3, State.life);
         Engine.Step();
         Assert.True(pit == null);

@@ -57,7 +57,7 @@ public class StageTests : EngineTest
         {
             var door = GameObject.Find(name);
             door.transform.position = new Vector3(x, -30);
-            door.SendMessage("OnTriggerEnter", Player.GetComponent<Collider>());
+            Enter(door, Player);
             Assert.True(door.GetComponent<Animator>().GetBool("Open"));
             door.SendMessage("Opened");
             Assert.False(door.GetComponent<Animator>().GetBool("Open"));
