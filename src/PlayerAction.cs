@@ -295,6 +295,8 @@ public class PlayerAction : MonoBehaviour
                 {
                     jumpState = JumpState.End;
 
+                    jumpCount = 0;
+
                 }
                 //ジャンプしている時間が最大値に達したら勝手に降りる処理。
 

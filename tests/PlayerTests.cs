@@ -68,6 +68,15 @@ public class PlayerTests : EngineTest
         Engine.Release(KeyCode.Space);
         Engine.Step();
         Assert.Equal(PlayerAction.JumpState.End, Get<PlayerAction.JumpState>(action, "jumpState"));
+        Engine.Step();
+        Assert.Equal(PlayerAction.JumpState.NoJump, Get<PlayerAction.JumpState>(action, "jumpState"));
+        Engine.Press(KeyCode.Space);
+        Engine.Step(2);
+        Player.transform.position = new Vector3(0, 3);
+        Engine.Step(24);
+        Assert.Equal(PlayerAction.JumpState.Stay, Get<PlayerAction.JumpState>(action, "jumpState"));
+        Engine.Step();
+        Assert.Equal(PlayerAction.JumpState.End, Get<PlayerAction.JumpState>(action, "jumpState"));
     }
 
     [Fact]
