@@ -68,7 +68,7 @@ public class TitleTests : EngineTest
         Engine.Step();
         Assert.Equal("StageMenyu", SceneManager.GetActiveScene().name);
         Load("Title");
-        var state = GameObject.FindGameObjectWithTag("State").GetComponent<CharacterState>();
+        var state = State;
         Find<IntroSkip>("Title").Cheat();
         Engine.Step();
         Assert.Equal("StageMenyu", SceneManager.GetActiveScene().name);
@@ -82,7 +82,7 @@ public class TitleTests : EngineTest
     {
         Load("StageMenyu");
         Assert.Equal("Button5", Engine.focused.name);
-        var state = GameObject.FindGameObjectWithTag("State").GetComponent<CharacterState>();
+        var state = State;
         var button = Find<StageSelectButton>("StageSelect");
         var sound = Find<StageSelectSound>("StageSelect");
         button.BubblemanBottun();
