@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// An enemy that throws three blocks when first shot, then charges left, and takes shot damage only
-/// after that throw.
+/// An enemy that charges left until it is first shot, then throws three blocks, and takes shot damage
+/// only after that throw.
 /// </summary>
 public class BrokkyMove : MonoBehaviour
 {

@@ -33,8 +33,13 @@ public class CharacterState : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        // Reloading the scene can create another copy of this object in addition to the one kept
-        // here.
+        // Reloading the scene brings another copy of this object; only the one kept from before
+        // stays.
+        if (GameObject.FindGameObjectsWithTag("State").Length > 1)
+        {
+            Destroy(gameObject);
+            return;
+        }
         DontDestroyOnLoad(gameObject);
         // The hp at first Start is saved as the value restored after each death.
         m_hptaihi = nomalhp;

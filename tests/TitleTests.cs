@@ -28,6 +28,8 @@ public class TitleTests : EngineTest
         Assert.Equal("Title", SceneManager.GetActiveScene().name);
         Assert.True(title == null);
         Assert.NotNull(GameObject.Find("Title"));
+        Engine.Step();
+        Assert.Single(GameObject.FindGameObjectsWithTag("State"));
     }
 
     [Fact]

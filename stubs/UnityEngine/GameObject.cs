@@ -56,6 +56,11 @@ namespace UnityEngine
             return Engine.objects.Find(o => o.activeInHierarchy && o.tag == tag);
         }
 
+        public static GameObject[] FindGameObjectsWithTag(string tag)
+        {
+            return Engine.objects.FindAll(o => o.activeInHierarchy && o.tag == tag).ToArray();
+        }
+
         public void SendMessage(string methodName)
         {
             SendMessage(methodName, null);
