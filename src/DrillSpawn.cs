@@ -52,8 +52,7 @@ public class DrillSpawn : MonoBehaviour
     {
         // Random.Range with ints excludes the maximum, so each drill appears 1 to 9 units right of
         // the spawner.
-        GameObject m_buster =
-            Instantiate(Drill, new Vector3(transform.position.x + Random.Range(1, 10), transform.position.y, transform.position.z), Quaternion.identity);
+        Instantiate(Drill, new Vector3(transform.position.x + Random.Range(1, 10), transform.position.y, transform.position.z), Quaternion.identity);
         yield return new WaitForSeconds(1.2f);
         // Each run starts a new coroutine every 1.2 seconds, one drill per interval; stopping by
         // name halts the whole chain.

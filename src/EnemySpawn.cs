@@ -42,7 +42,7 @@ public class EnemySpawn : MonoBehaviour
 
         && m_cameraleft.transform.position.x <= transform.position.x)
             {
-                GameObject enemy = Instantiate(m_Enemy, transform.position, Quaternion.identity);
+                Instantiate(m_Enemy, transform.position, Quaternion.identity);
 
                 // Cleared so only one enemy is made per visit; it is set again once the spot
                 // leaves the camera range.
