@@ -42,7 +42,7 @@ public class bastershot : MonoBehaviour
             // collides with.
             gameObject.layer = LayerMask.NameToLayer("BusterDelete");
 
-            // The direction is fixed once, on the first reflected frame, away from the player's
+            // The direction is fixed once, on the first reflected frame, towards the player's
             // side; after that it stays the same.
             if (reflectState == ReflectState.Midle)
             {
