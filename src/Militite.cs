@@ -59,7 +59,7 @@ public class Militite : MonoBehaviour
 
                     // An idle player is carried at 4 to 5 units per second in the floor's current
                     // direction; hanten sets the sign.
-                    collision.gameObject.GetComponent<Rigidbody>().velocity = new Vector3(hanten * Mathf.Clamp(Mathf.Abs(x), 4, 5), y);
+                    collision.gameObject.GetComponent<Rigidbody>().velocity = new Vector3(hanten * Mathf.Clamp(Mathf.Abs(x), gensokumin, gensokumax), y);
 
                     collision.gameObject.GetComponent<PlayerAction>().speedMin = defaultspeedmin;
 
@@ -90,7 +90,7 @@ public class Militite : MonoBehaviour
 
                     // Unlike MoveFloor1, sliding is not excluded, so a sliding player here is
                     // still pushed.
-                    collision.gameObject.GetComponent<Rigidbody>().velocity = new Vector3(hanten * -Mathf.Clamp(Mathf.Abs(x), 4, 5), y);
+                    collision.gameObject.GetComponent<Rigidbody>().velocity = new Vector3(hanten * -Mathf.Clamp(Mathf.Abs(x), gensokumin, gensokumax), y);
 
                     collision.gameObject.GetComponent<PlayerAction>().speedMin = defaultspeedmin;
 
